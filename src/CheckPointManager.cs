@@ -40,8 +40,8 @@
 
         void Update ()
         {
-            // Tested latest first, as PlayerController does, so the furthest checkpoint reached wins. A
-            // respawn starts the song at its checkpoint's time, which counts as reached.
+            // Tested latest first, as PlayerController does, so the furthest checkpoint reached
+            // wins. A respawn starts the song at its checkpoint's time, which counts as reached.
             if (audioSource.time >= CP4ST)
             {
                 CP4 = true;
