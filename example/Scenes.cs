@@ -27,7 +27,7 @@ public static class Scenes
         PlayerController controller = player.AddComponent<PlayerController>();
         controller.minXY = new Vector2(-4, -2);
         controller.maxXY = new Vector2(4, 3);
-        player.AddComponent<TrackManager>().skipTime = 0;
+        player.AddComponent<TrackManager>();
         ship = Child(player, "Ship");
         ship.AddComponent<CollisionHandler>().collisionTime = 1;
 

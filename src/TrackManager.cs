@@ -12,7 +12,7 @@
         
         float collisionTime;
 
-        public float skipTime = 97.25f;
+        public float skipTime = 0f;
 
         void Awake ()
         {
