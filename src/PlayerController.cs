@@ -71,14 +71,12 @@
                 float x = Input.GetAxis("Horizontal");
                 float y = Input.GetAxis("Vertical");
                 
-                Vector3 pos = transform.position;
-                
                 // With tilt 10, full right input rolls the model 10 degrees.
                 transform.position += new Vector3(x *  lateralSpeedMult * Time.deltaTime, y * lateralSpeedMult * Time.deltaTime, forwardSpeedMult * Time.deltaTime);
                 transform.rotation = Quaternion.Euler( y*tilt, 180, x*tilt );
                 
                 //clamp position
-                pos = transform.position;
+                Vector3 pos = transform.position;
                 pos.x = Mathf.Clamp(pos.x, minXY.x, maxXY.x);
                 pos.y = Mathf.Clamp(pos.y, minXY.y, maxXY.y);
                 transform.position = pos;
